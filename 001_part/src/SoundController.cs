@@ -156,8 +156,8 @@ public class SoundController : MonoBehaviour {
 	public void soundMethod()
 	{
 		
-		// True means this press turns sound on. The flag is flipped afterwards for the next press.
-		if (toggleSoundOn) 
+		// True means sound is on, so this press turns it off. The flag is flipped for the next press.
+		if (!toggleSoundOn) 
 		{
 			PlayerPrefs.SetInt("enableSound" , 1);
 			
@@ -168,7 +168,7 @@ public class SoundController : MonoBehaviour {
 			GameObject.Find("SoundOn").transform.localPosition = new Vector3( 0, 0, 0);
 			GameObject.Find("SoundOff").transform.localPosition = new Vector3( -3000, 0, 0);
 
-			toggleSoundOn = false;
+			toggleSoundOn = true;
 		}
 		else
 		{
@@ -183,7 +183,7 @@ public class SoundController : MonoBehaviour {
 			GameObject.Find("SoundOff").transform.localPosition = new Vector3( 0, 0, 0);
 
 
-			toggleSoundOn = true;
+			toggleSoundOn = false;
 		}
 	}
 	
@@ -243,7 +243,7 @@ public class SoundController : MonoBehaviour {
 
 		buttonSource.clip = buttonClip;
 		
-		buttonSource.PlayOneShot (buttonClip);
+		buttonSource.PlayOneShot (startButtonBulletClip);
 	}
 
 	public void playEnemyFireSound()

@@ -4,7 +4,7 @@ using System.Collections;
 [System.Serializable]
 public class Loading : MonoBehaviour
 {
-	private string levelToLoad;
+	public string levelToLoad;
 	public virtual IEnumerator Start()
 	{
 		AsyncOperation async = Application.LoadLevelAsync(levelToLoad);
