@@ -6,6 +6,7 @@ using System.Collections;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 public class Program {
@@ -156,16 +157,17 @@ public class Program {
 
 	// A click on an NGUI button whose On Click calls that public method of MenuController or SoundController.
 	static void Press (string handler, string button) {
-		var script = GameObject.scene.SelectMany(gameObject => gameObject.components).FirstOrDefault(component =>
-			(component is MenuController || component is SoundController) && component.GetType().GetMethod(handler, Type.EmptyTypes) != null && component.GetType().GetMethod(handler, Type.EmptyTypes).DeclaringType == component.GetType());
-		if (script == null) {
-			Console.WriteLine("Unknown handler: " + handler);
-			return;
+		foreach (var script in GameObject.scene.SelectMany(gameObject => gameObject.components).Where(component => component is MenuController || component is SoundController).ToArray()) {
+			var method = script.GetType().GetMethod(handler, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly, Type.EmptyTypes);
+			if (method != null) {
+				var buttonObject = new GameObject(button);
+				UIButton.current = buttonObject.Attach<UIButton>();
+				method.Invoke(script, null);
+				UnityEngine.Object.Destroy(buttonObject);
+				return;
+			}
 		}
-		var buttonObject = new GameObject(button);
-		UIButton.current = buttonObject.Attach<UIButton>();
-		script.GetType().GetMethod(handler, Type.EmptyTypes).Invoke(script, null);
-		UnityEngine.Object.Destroy(buttonObject);
+		Console.WriteLine("Unknown handler: " + handler);
 	}
 
 	static void Show () {

@@ -46,19 +46,21 @@ namespace UnityEngine {
 			return Read().ContainsKey(key);
 		}
 
-		public static int GetInt (string key) {
-			int value = 0;
+		// A missing key reads 0.
+		static string Text (string key) {
 			string text;
-			if (Read().TryGetValue(key, out text))
-				int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out value);
+			return Read().TryGetValue(key, out text) ? text : "0";
+		}
+
+		public static int GetInt (string key) {
+			int value;
+			int.TryParse(Text(key), NumberStyles.Integer, CultureInfo.InvariantCulture, out value);
 			return value;
 		}
 
 		public static float GetFloat (string key) {
-			float value = 0;
-			string text;
-			if (Read().TryGetValue(key, out text))
-				float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
+			float value;
+			float.TryParse(Text(key), NumberStyles.Float, CultureInfo.InvariantCulture, out value);
 			return value;
 		}
 
