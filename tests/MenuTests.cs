@@ -46,6 +46,10 @@ public class MenuTests {
 		Assert.Equal(on ? -3000 : 0, X("SoundOff"));
 	}
 
+	static void AssertMap (bool on) {
+		Assert.Equal(new[] { on, !on, !on, on }, new[] { Menu.map01On, Menu.map01Off, Menu.map02On, Menu.map02Off }.Select(sprite => sprite.activeSelf));
+	}
+
 	[Fact]
 	public void FirstStartSavesTheDefaults () {
 		string output = Start();
@@ -54,7 +58,7 @@ public class MenuTests {
 		Assert.All(new[] { "01", "02", "03" }, stage => Assert.Equal(1, PlayerPrefs.GetInt("unloackedLevelsStage" + stage)));
 		Assert.All(Menu.lockSpritesLevels01.Concat(Menu.lockSpritesLevels02).Concat(Menu.lockSpritesLevels03), sprite => Assert.True(sprite.activeSelf));
 		Assert.Equal(1, PlayerPrefs.GetInt("MapOn"));
-		Assert.True(Menu.map01On.activeSelf);
+		AssertMap(true);
 		AssertSound(true, 1);
 		Assert.EndsWith("Audio plays menuBGClip (volume 1, mute False)", output.Split('\n').Last(line => line.StartsWith("Audio")));
 	}
@@ -86,7 +90,7 @@ public class MenuTests {
 		Start("press mapSettingMethod", "press soundMethod", "slider sound 0.4", "slider rotation 0.35");
 		PlayerPrefs.SetInt("unloackedLevelsStage01", 3);
 		Start();
-		Assert.True(Menu.map01Off.activeSelf && Menu.map02On.activeSelf && !Menu.map01On.activeSelf && !Menu.map02Off.activeSelf);
+		AssertMap(false);
 		AssertSound(false, 0.4f);
 		Assert.Equal(0.35f, Menu.rotationSenstivitySlider.value, 3);
 		Assert.Equal(new[] { false, false, true, true, true }, Menu.lockSpritesLevels01.Select(sprite => sprite.activeSelf));
@@ -187,10 +191,10 @@ public class MenuTests {
 		Start("press mapSettingMethod");
 		Assert.Equal(0, PlayerPrefs.GetInt("MapOn"));
 		Start();
-		Assert.True(Menu.map01Off.activeSelf && Menu.map02On.activeSelf && !Menu.map01On.activeSelf && !Menu.map02Off.activeSelf);
+		AssertMap(false);
 		Type("press mapSettingMethod");
 		Assert.Equal(1, PlayerPrefs.GetInt("MapOn"));
-		Assert.True(Menu.map01On.activeSelf && Menu.map02Off.activeSelf && !Menu.map01Off.activeSelf && !Menu.map02On.activeSelf);
+		AssertMap(true);
 	}
 
 	[Fact]
