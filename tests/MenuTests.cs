@@ -184,6 +184,8 @@ public class MenuTests {
 		Assert.Equal(3.5f, PlayerPrefs.GetFloat("RotationSenstibity"), 3);
 		Assert.Equal(0.5f, PlayerPrefs.GetFloat("SoundVolume"));
 		AssertSound(true, 0.5f);
+		Assert.Contains("Audio plays once buttonClip (volume 0.5,", Type("press settingMethod"));
+		Assert.Contains("Audio plays once enemyFireClip (volume 0.25,", Type("press playEnemyFireSound"));
 	}
 
 	[Fact]

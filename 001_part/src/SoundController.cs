@@ -228,7 +228,7 @@ public class SoundController : MonoBehaviour {
 
 	public void playButtonsSound()
 	{
-		buttonSource.volume = 1f;
+		buttonSource.volume = PlayerPrefs.GetFloat ("SoundVolume");
 
 		buttonSource.clip = buttonClip;
 		
@@ -239,7 +239,7 @@ public class SoundController : MonoBehaviour {
 	public void playButtonBulletSound()
 	{
 		
-		buttonSource.volume = 1f;
+		buttonSource.volume = PlayerPrefs.GetFloat ("SoundVolume");
 
 		buttonSource.clip = buttonClip;
 		
@@ -248,7 +248,7 @@ public class SoundController : MonoBehaviour {
 
 	public void playEnemyFireSound()
 	{
-		buttonSource.volume = 0.5f;
+		buttonSource.volume = PlayerPrefs.GetFloat ("SoundVolume") * 0.5f;
 		
 		buttonSource.clip = buttonClip;
 		
