@@ -82,7 +82,7 @@ public class MenuController : MonoBehaviour {
 	/// When true, levelmethod uses the currentLevelClicked already set by next/previous instead of
 	/// parsing the pressed button's name.
 	/// </summary>
-	bool isNotFromNextPreviousButtons;
+	bool isFromNextPreviousButtons;
 	
 	int currentLevelClicked;
 	#endregion
@@ -134,7 +134,7 @@ public class MenuController : MonoBehaviour {
 		isFromStage04 = false;
 		isFromStage05 = false;
 
-		isNotFromNextPreviousButtons = false;
+		isFromNextPreviousButtons = false;
 
 		// A missing key defaults to 1, so mission 1 of each region is open on first run. The value
 		// is written back so the key exists from now on.
@@ -242,12 +242,12 @@ public class MenuController : MonoBehaviour {
 	{
 		GameObject.Find("SoundController").GetComponent<SoundController>().playButtonBulletSound();
 		
-		StartCoroutine(waitaOnPlayButton());
+		StartCoroutine(waitOnPlayButton());
 
 		sceneCounter = 2;
 	}
 	
-	IEnumerator waitaOnPlayButton()
+	IEnumerator waitOnPlayButton()
 	{
 		logo.GetComponent<TweenScale>().PlayForward();
 		logo.GetComponent<TweenPosition>().PlayForward();
@@ -273,11 +273,11 @@ public class MenuController : MonoBehaviour {
 	public void backToMenuMethod() // on back button level pannel
 	{
 		sceneCounter = 1;
-		StartCoroutine(waitaOnBackToMenuButton());
+		StartCoroutine(waitOnBackToMenuButton());
 
 	}
 
-	IEnumerator waitaOnBackToMenuButton()
+	IEnumerator waitOnBackToMenuButton()
 	{
 		levelsPanel.GetComponent<TweenPosition>().PlayReverse();
 
@@ -405,7 +405,7 @@ public class MenuController : MonoBehaviour {
 	{
 		GameObject.Find("SoundController").GetComponent<SoundController>().playButtonsSound();
 
-		if (!isNotFromNextPreviousButtons) {
+		if (!isFromNextPreviousButtons) {
 			
 			// The button name must be a plain integer; anything else makes int.Parse throw
 			// FormatException.
@@ -414,7 +414,7 @@ public class MenuController : MonoBehaviour {
 		}
 		else
 		{
-			isNotFromNextPreviousButtons = false;
+			isFromNextPreviousButtons = false;
 		}
 
 		// Reselecting the shown panel skips the reverse tween, but the forward tween still
@@ -642,7 +642,7 @@ public class MenuController : MonoBehaviour {
 			levelsScrollView.GetComponent<SpringPanel>().enabled = true;
 
 			// Must be set before levelmethod, otherwise it would parse the next button's own name.
-			isNotFromNextPreviousButtons = true;
+			isFromNextPreviousButtons = true;
 
 			currentLevelClicked = 2;
 			
@@ -654,7 +654,7 @@ public class MenuController : MonoBehaviour {
 			
 			levelsScrollView.GetComponent<SpringPanel>().enabled = true;
 
-			isNotFromNextPreviousButtons = true;
+			isFromNextPreviousButtons = true;
 
 			currentLevelClicked = 3;
 
@@ -677,7 +677,7 @@ public class MenuController : MonoBehaviour {
 
 			currentLevelClicked = 2;
 
-			isNotFromNextPreviousButtons = true;
+			isFromNextPreviousButtons = true;
 			
 			levelmethod ();
 			
@@ -689,7 +689,7 @@ public class MenuController : MonoBehaviour {
 
 			currentLevelClicked = 1;
 
-			isNotFromNextPreviousButtons = true;
+			isFromNextPreviousButtons = true;
 			
 			levelmethod ();
 		}

@@ -190,23 +190,23 @@ public class SoundController : MonoBehaviour {
 	void turnAudioSourcesOff()
 	{
 		
-		AudioSource[] SoundControllerSources = GameObject.Find("SoundController").GetComponents<AudioSource>();
-		foreach (AudioSource aSources in SoundControllerSources)
+		AudioSource[] soundControllerSources = GameObject.Find("SoundController").GetComponents<AudioSource>();
+		foreach (AudioSource audioSource in soundControllerSources)
 		{
 			
 			// Muting keeps playback running, so unmuting resumes mid-track.
-			aSources.mute = true;
+			audioSource.mute = true;
 		}
 	
 	}
 	
 	void turnAudioSourcesOn()
 	{
-		AudioSource[] SoundControllerSources = GameObject.Find("SoundController").GetComponents<AudioSource>();
-		foreach (AudioSource aSources in SoundControllerSources)
+		AudioSource[] soundControllerSources = GameObject.Find("SoundController").GetComponents<AudioSource>();
+		foreach (AudioSource audioSource in soundControllerSources)
 		{
 			
-			aSources.mute = false;
+			audioSource.mute = false;
 		}
 	}
 	
@@ -264,11 +264,11 @@ public class SoundController : MonoBehaviour {
 
 	void setSoundVolume() {
 
-		AudioSource[] SoundControllerSources = GameObject.Find("SoundController").GetComponents<AudioSource>();
-		foreach (AudioSource aSources in SoundControllerSources)
+		AudioSource[] soundControllerSources = GameObject.Find("SoundController").GetComponents<AudioSource>();
+		foreach (AudioSource audioSource in soundControllerSources)
 		{
 			// Every source on SoundController gets the same stored volume.
-			aSources.volume = PlayerPrefs.GetFloat ("SoundVolume");
+			audioSource.volume = PlayerPrefs.GetFloat ("SoundVolume");
 		}
 	}
 
