@@ -624,8 +624,7 @@ public class MenuController : MonoBehaviour {
 		}
 
 		// The yield waits until loading finishes. This component goes away with the menu scene.
-		AsyncOperation async = Application.LoadLevelAsync(levelToLoad);
-		yield return async;
+		yield return Application.LoadLevelAsync(levelToLoad);
 
 	}
 

@@ -31,7 +31,7 @@ public class SoundController : MonoBehaviour {
 			PlayerPrefs.SetInt("sample" , 1);
 		}
 		
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		
 		// Keeps the music playing across scene loads.
 		DontDestroyOnLoad(gameObject);
