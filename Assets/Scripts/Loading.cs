@@ -1,23 +1,17 @@
 using UnityEngine;
 using System.Collections;
 
-[System.Serializable]
 public class Loading : MonoBehaviour
 {
 	public string levelToLoad;
-	public virtual IEnumerator Start()
+	public IEnumerator Start()
 	{
-		AsyncOperation async = Application.LoadLevelAsync(levelToLoad);
 		// Resumes once loading finishes, so the log line follows it.
-		yield return async;
+		yield return Application.LoadLevelAsync(levelToLoad);
 		Debug.Log("Loading complete");
 	}
 	
-	public virtual void Update()
-	{
-	}
-	
-	public virtual void Main()
+	public void Update()
 	{
 	}
 }
